@@ -73,7 +73,7 @@ namespace ConfigPritetro
             string path = Utils.GetTerrainDataPath();
             if (File.Exists(path))
             {
-                string[] lines = File.ReadAllLines(Utils.GetTerrainDataPath());
+                string[] lines = File.ReadAllLines(path);
                 for (int i = 0; i < lines.Length; ++i)
                 {
                     // Lines without '=' are skipped and unknown keys are ignored. If a key appears
