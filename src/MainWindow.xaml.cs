@@ -172,7 +172,7 @@ namespace ConfigPritetro
                     break;
             }
 
-            if (openFileDialog.ShowDialog() == Microsoft.WindowsAPICodePack.Dialogs.CommonFileDialogResult.Ok)
+            if (openFileDialog.ShowDialog() == CommonFileDialogResult.Ok)
             {
                 // A cancelled dialog leaves the text box as it was.
                 textBoxtoModify.Text = openFileDialog.FileName;
